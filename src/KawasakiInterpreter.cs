@@ -65,10 +65,7 @@ namespace PostProcessorAddon.RobotLanguages
 			// The main routine's .PROGRAM line has no "()", while each subroutine line gets "()".
 			tText += ".PROGRAM " + tMainRoutine.Name + RobotLanguage.GetNewLineSymbol();
 
-			foreach (StatementTranslationData pStatement in tMainRoutine.Statements)
-			{
-				tText = RobotProgrammDataHelpers.AddToText(tText, tMainRoutine.Statements, tMainRoutine.Statements, tLevel, RobotLanguage);
-			}
+			tText = RobotProgrammDataHelpers.AddToText(tText, tMainRoutine.Statements, tMainRoutine.Statements, tLevel, RobotLanguage);
 
 			tText += ".END" + RobotLanguage.GetNewLineSymbol();
 
@@ -84,10 +81,7 @@ namespace PostProcessorAddon.RobotLanguages
 					
 					tText += ".PROGRAM " + pRoutine.Name + "()" + RobotLanguage.GetNewLineSymbol();
 
-					foreach (StatementTranslationData pStatement in pRoutine.Statements)
-					{
-						tText = RobotProgrammDataHelpers.AddToText(tText, pRoutine.Statements, pRoutine.Statements, tLevel, RobotLanguage);
-					}
+					tText = RobotProgrammDataHelpers.AddToText(tText, pRoutine.Statements, pRoutine.Statements, tLevel, RobotLanguage);
 
 					tText += ".END" + RobotLanguage.GetNewLineSymbol();
 				}

@@ -564,7 +564,7 @@ namespace PostProcessorAddon.RobotLanguages
 
         public override string GetElse()
         {
-            return $"ELSE";
+            return $"ELSE" + GetNewLineSymbol();
         }
 
         /// <summary>
