@@ -372,7 +372,7 @@ namespace PostProcessorAddon.RobotLanguages
 
         public override StatementTranslationData GetTranslation(IPrintStatement statement)
         {
-            string str = string.Format("TPWrite \"{0}\"", statement.Message) + GetNewLineSymbol();
+            string str = string.Format("TPWrite \"{0}\";", statement.Message) + GetNewLineSymbol();
 
             string adds = string.Empty;
 
@@ -520,7 +520,7 @@ namespace PostProcessorAddon.RobotLanguages
         }
         public override string GetElse()
         {
-            return "ELSE";
+            return "ELSE" + GetNewLineSymbol();
         }
         /// <summary>
         /// CRLF ends every line that uses this symbol.

@@ -34,7 +34,7 @@ namespace PostProcessorAddon.Tests
             Assert.Equal("Unhandled statement: Odd, UnknownStatement \n", statements[4].TranslatedStatementDeclaration);
             Assert.Equal(language.GetMainRoutineHeader(), data.MainRoutine.Header);
             Assert.Equal(language.GetRoutineHeader("sub") + language.GetRoutineFooter("sub"), data.Routines.Single().Header + data.Routines.Single().Footer);
-            Assert.Equal("\tIF a THEN\r\n\t\tWHILE b DO\r\n\t\t\t!x\r\n\t\tENDWHILE\r\n\tELSE\t\tStop;\r\n\tENDIF\r\n\tUnhandled statement: Odd, UnknownStatement \n\t!after\r\n",
+            Assert.Equal("\tIF a THEN\r\n\t\tWHILE b DO\r\n\t\t\t!x\r\n\t\tENDWHILE\r\n\tELSE\r\n\t\tStop;\r\n\tENDIF\r\n\tUnhandled statement: Odd, UnknownStatement \n\t!after\r\n",
                 RobotProgrammDataHelpers.AddToText(string.Empty, statements, statements, 1, language));
         }
     }
