@@ -13,7 +13,7 @@ namespace PostProcessorAddon.Tests
     /// Each post processor runs behind the licence check, on the example's robot program, and the real folder dialog
     /// is answered from a timer on the test thread.
     /// </summary>
-    public class PostProcessorTests
+    public partial class PostProcessorTests
     {
         /// <summary>
         /// Answers the modal folder dialog with the folder, by OK or by Cancel.
