@@ -14,6 +14,7 @@ namespace PostProcessorAddon
         public List<IPostProcessor> PostProcessors { get; } = new List<IPostProcessor>()
         {
             new PostProcessor<ABBLanguage, ABBInterpreter, ABBSettings>() { Name = "ABB", NameExt = "RAPID", ModulID = "PPABB", Tag = "ABB" },
+            new PostProcessor<FanucLanguage, FanucInterpreter, FanucSettings>() { Name = "Fanuc", NameExt = "TP", ModulID = "PPFANUC", Tag = "Fanuc" },
             new PostProcessor<KawasakiLanguage, KawasakiInterpreter, KawasakiSettings>() { Name = "Kawasaki", NameExt = "AS", ModulID = "PPKAWASAKI", Tag = "Kawasaki" },
         };
 
