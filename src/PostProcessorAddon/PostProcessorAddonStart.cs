@@ -16,6 +16,7 @@ namespace PostProcessorAddon
             new PostProcessor<ABBLanguage, ABBInterpreter, ABBSettings>() { Name = "ABB", NameExt = "RAPID", ModulID = "PPABB", Tag = "ABB" },
             new PostProcessor<FanucLanguage, FanucInterpreter, FanucSettings>() { Name = "Fanuc", NameExt = "TP", ModulID = "PPFANUC", Tag = "Fanuc" },
             new PostProcessor<KawasakiLanguage, KawasakiInterpreter, KawasakiSettings>() { Name = "Kawasaki", NameExt = "AS", ModulID = "PPKAWASAKI", Tag = "Kawasaki" },
+            new PostProcessor<KUKALanguage, KUKAInterpreter, KUKASettings>() { Name = "KUKA", NameExt = "KRL", ModulID = "PPKUKA", Tag = "KUKA" },
         };
 
         /// <summary>
