@@ -17,6 +17,7 @@ namespace PostProcessorAddon
             new PostProcessor<FanucLanguage, FanucInterpreter, FanucSettings>() { Name = "Fanuc", NameExt = "TP", ModulID = "PPFANUC", Tag = "Fanuc" },
             new PostProcessor<KawasakiLanguage, KawasakiInterpreter, KawasakiSettings>() { Name = "Kawasaki", NameExt = "AS", ModulID = "PPKAWASAKI", Tag = "Kawasaki" },
             new PostProcessor<KUKALanguage, KUKAInterpreter, KUKASettings>() { Name = "KUKA", NameExt = "KRL", ModulID = "PPKUKA", Tag = "KUKA" },
+            new PostProcessor<URLanguage, URInterpreter, URSettings>() { Name = "UR", NameExt = "URScript", ModulID = "PPUR", Tag = "UR" },
         };
 
         /// <summary>
