@@ -18,9 +18,9 @@ namespace PostProcessorAddon.RobotLanguages
         private string GetPose(Matrix matrix)
         {
             Vector3 q = matrix.GetQuaternion();
-            double sin = Math.Sqrt(Math.Max(0, 1 - q.W * q.W));
-            double scale = sin < 1e-12 ? 0 : (q.W < 0 ? -1 : 1) * 2 * Math.Acos(Math.Min(1, Math.Abs(q.W))) / sin;
-            double[] values = { matrix.Px / 1000, matrix.Py / 1000, matrix.Pz / 1000, q.X * scale, q.Y * scale, q.Z * scale };
+            double sin = Math.Sqrt(Math.Max(0, 1 - q.X * q.X));
+            double scale = sin < 1e-12 ? 0 : (q.X < 0 ? -1 : 1) * 2 * Math.Acos(Math.Min(1, Math.Abs(q.X))) / sin;
+            double[] values = { matrix.Px / 1000, matrix.Py / 1000, matrix.Pz / 1000, q.Y * scale, q.Z * scale, q.W * scale };
             return "p[" + string.Join(", ", values.Select(v => v.ToString("0.#####"))) + "]";
         }
 

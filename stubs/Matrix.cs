@@ -53,7 +53,7 @@ namespace VisualComponents.Create3D
         }
 
         /// <summary>
-        /// X, Y and Z hold the vector part, W the scalar part.
+        /// X holds the scalar part, Y, Z and W the vector part (about the X, Y and Z axes).
         /// </summary>
         public Vector3 GetQuaternion()
         {
@@ -61,20 +61,20 @@ namespace VisualComponents.Create3D
             if (trace > 0)
             {
                 double s = Math.Sqrt(trace + 1) * 2;
-                return new Vector3() { W = s / 4, X = (r[2, 1] - r[1, 2]) / s, Y = (r[0, 2] - r[2, 0]) / s, Z = (r[1, 0] - r[0, 1]) / s };
+                return new Vector3() { X = s / 4, Y = (r[2, 1] - r[1, 2]) / s, Z = (r[0, 2] - r[2, 0]) / s, W = (r[1, 0] - r[0, 1]) / s };
             }
             if (r[0, 0] > r[1, 1] && r[0, 0] > r[2, 2])
             {
                 double s = Math.Sqrt(1 + r[0, 0] - r[1, 1] - r[2, 2]) * 2;
-                return new Vector3() { W = (r[2, 1] - r[1, 2]) / s, X = s / 4, Y = (r[0, 1] + r[1, 0]) / s, Z = (r[0, 2] + r[2, 0]) / s };
+                return new Vector3() { X = (r[2, 1] - r[1, 2]) / s, Y = s / 4, Z = (r[0, 1] + r[1, 0]) / s, W = (r[0, 2] + r[2, 0]) / s };
             }
             if (r[1, 1] > r[2, 2])
             {
                 double s = Math.Sqrt(1 + r[1, 1] - r[0, 0] - r[2, 2]) * 2;
-                return new Vector3() { W = (r[0, 2] - r[2, 0]) / s, X = (r[0, 1] + r[1, 0]) / s, Y = s / 4, Z = (r[1, 2] + r[2, 1]) / s };
+                return new Vector3() { X = (r[0, 2] - r[2, 0]) / s, Y = (r[0, 1] + r[1, 0]) / s, Z = s / 4, W = (r[1, 2] + r[2, 1]) / s };
             }
             double t = Math.Sqrt(1 + r[2, 2] - r[0, 0] - r[1, 1]) * 2;
-            return new Vector3() { W = (r[1, 0] - r[0, 1]) / t, X = (r[0, 2] + r[2, 0]) / t, Y = (r[1, 2] + r[2, 1]) / t, Z = t / 4 };
+            return new Vector3() { X = (r[1, 0] - r[0, 1]) / t, Y = (r[0, 2] + r[2, 0]) / t, Z = (r[1, 2] + r[2, 1]) / t, W = t / 4 };
         }
     }
 }

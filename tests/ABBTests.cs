@@ -44,6 +44,7 @@ namespace PostProcessorAddon.Tests
             Assert.StartsWith("MoveL P1,vmax,fine,", TranslateAbbLinearMove(5999, AccuracyMethod.Distance, 0.9, joints));
             Assert.StartsWith("MoveL P1,v7000,z50,", TranslateAbbLinearMove(7000, AccuracyMethod.Time, 0.0075, joints));
             Assert.StartsWith("MoveL P1,v5,z200,", TranslateAbbLinearMove(9.9, AccuracyMethod.Angle, 200, joints));
+            Assert.Contains("PERS robtarget P1:=[[0,0,0],[1,0,0,0],[", TranslateAbbLinearMove(100, AccuracyMethod.Distance, 0, joints));
 
             Assert.Contains("],[1,-1,-2,0],", TranslateAbbLinearMove(100, AccuracyMethod.Distance, 0, new double[] { 135, 0, 0, -45, 0, -90 }));
             Assert.Contains("],[10,20,9E9,9E9,9E9,9E9]];", TranslateAbbLinearMove(100, AccuracyMethod.Distance, 0, joints, 10, 20));
