@@ -1,5 +1,6 @@
 using PostProcessorAddon.Model;
 using System;
+using System.Globalization;
 using VisualComponents.Create3D;
 
 namespace PostProcessorAddon.RobotLanguages
@@ -71,8 +72,8 @@ namespace PostProcessorAddon.RobotLanguages
             {
                 // The list is closed at the sixth value and any further axes are dropped. The
                 // padding loop then adds nothing.
-                if (i == 5) { sExtAxis += pF.ExternalJointValues[i].ToString() + "]"; break; }
-                sExtAxis += pF.ExternalJointValues[i].ToString() + ",";
+                if (i == 5) { sExtAxis += pF.ExternalJointValues[i].ToString(CultureInfo.InvariantCulture) + "]"; break; }
+                sExtAxis += pF.ExternalJointValues[i].ToString(CultureInfo.InvariantCulture) + ",";
             }
             for (int i = pF.ExternalJointValues.Count; i < 6; i++)
             {
@@ -240,7 +241,7 @@ namespace PostProcessorAddon.RobotLanguages
 
         public override StatementTranslationData GetTranslation(IDelayStatement statement)
         {
-            string str = string.Format("WaitTime {0};", statement.Delay) + GetNewLineSymbol();
+            string str = string.Format(CultureInfo.InvariantCulture, "WaitTime {0};", statement.Delay) + GetNewLineSymbol();
 
             string adds = string.Empty;
 
@@ -295,7 +296,7 @@ namespace PostProcessorAddon.RobotLanguages
             string str = string.Format("MoveJ {0},{1},{2},{3}\\WObj:={4};", strPositionName, strSpeed, strZone, tool, wObject) + GetNewLineSymbol();
             // robtarget fields in order: position, quaternion from GetQuaternion, the four
             // configuration values, then the six external axes.
-            string adds = string.Format("PERS robtarget {0}:=[[{1},{2},{3}],[{4},{5},{6},{7}],[{8},{9},{10},{11}],{12}];", strPositionName, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W, config[0], config[1], config[2], config[3], sExtAxis) + GetNewLineSymbol();
+            string adds = string.Format(CultureInfo.InvariantCulture, "PERS robtarget {0}:=[[{1},{2},{3}],[{4},{5},{6},{7}],[{8},{9},{10},{11}],{12}];", strPositionName, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W, config[0], config[1], config[2], config[3], sExtAxis) + GetNewLineSymbol();
 
             return new StatementTranslationData(statement, str, adds);
         }
@@ -321,7 +322,7 @@ namespace PostProcessorAddon.RobotLanguages
             int[] config = GetConfiguration(statement);
             string sExtAxis = GetExternalJointValuesAsString(statement);
             string str = string.Format("MoveL {0},{1},{2},{3}\\WObj:={4};", strPositionName, strSpeed, strZone, tool, wObject) + GetNewLineSymbol();
-            string adds = string.Format("PERS robtarget {0}:=[[{1},{2},{3}],[{4},{5},{6},{7}],[{8},{9},{10},{11}],{12}];", strPositionName, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W, config[0], config[1], config[2], config[3], sExtAxis) + GetNewLineSymbol();
+            string adds = string.Format(CultureInfo.InvariantCulture, "PERS robtarget {0}:=[[{1},{2},{3}],[{4},{5},{6},{7}],[{8},{9},{10},{11}],{12}];", strPositionName, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W, config[0], config[1], config[2], config[3], sExtAxis) + GetNewLineSymbol();
 
             return new StatementTranslationData(statement, str, adds);
         }
@@ -364,7 +365,7 @@ namespace PostProcessorAddon.RobotLanguages
                 string sExtAxis = GetExternalJointValuesAsString(statement);
 
                 str += string.Format("MoveL {0},{1},{2},{3}\\WObj:={4};", strPositionName, strSpeed, strZone, tool, wObject) + GetNewLineSymbol();
-                adds += string.Format("PERS robtarget {0}:=[[{1},{2},{3}],[{4},{5},{6},{7}],[{8},{9},{10},{11}],{12}];", strPositionName, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W, config[0], config[1], config[2], config[3], sExtAxis) + GetNewLineSymbol();
+                adds += string.Format(CultureInfo.InvariantCulture, "PERS robtarget {0}:=[[{1},{2},{3}],[{4},{5},{6},{7}],[{8},{9},{10},{11}],{12}];", strPositionName, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W, config[0], config[1], config[2], config[3], sExtAxis) + GetNewLineSymbol();
             }
 
             return new StatementTranslationData(statement, str, adds);
@@ -401,8 +402,8 @@ namespace PostProcessorAddon.RobotLanguages
             Matrix pos = statement.Position;
             bool _isRelative = statement.IsRelative;
             Vector3 quat = pos.GetQuaternion();
-            string str = string.Format("{0}:=[FALSE,TRUE,\"\",[[{1},{2},{3}],[{4},{5},{6},{7}]],[[0,0,0],[1,0,0,0]]];", wobj, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
-            string adds = string.Format("PERS wobjdata {0}:=[FALSE,TRUE,\"\",[[{1},{2},{3}],[{4},{5},{6},{7}]],[[0,0,0],[1,0,0,0]]];", wobj, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
+            string str = string.Format(CultureInfo.InvariantCulture, "{0}:=[FALSE,TRUE,\"\",[[{1},{2},{3}],[{4},{5},{6},{7}]],[[0,0,0],[1,0,0,0]]];", wobj, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
+            string adds = string.Format(CultureInfo.InvariantCulture, "PERS wobjdata {0}:=[FALSE,TRUE,\"\",[[{1},{2},{3}],[{4},{5},{6},{7}]],[[0,0,0],[1,0,0,0]]];", wobj, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
 
 
             return new StatementTranslationData(statement, str, adds);
@@ -421,8 +422,8 @@ namespace PostProcessorAddon.RobotLanguages
             Matrix pos = statement.Position;
             bool _isRelative = statement.IsRelative;
             Vector3 quat = pos.GetQuaternion();
-            string str = string.Format("{0}:=[TRUE,[[{1},{2},{3}],[{4},{5},{6},{7}]],[5,[0,0,0.001],[1,0,0,0],0,0,0]];", tool, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
-            string adds = string.Format("PERS tooldata {0}:=[TRUE,[[{1},{2},{3}],[{4},{5},{6},{7}]],[5,[0,0,0.001],[1,0,0,0],0,0,0]];", tool, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
+            string str = string.Format(CultureInfo.InvariantCulture, "{0}:=[TRUE,[[{1},{2},{3}],[{4},{5},{6},{7}]],[5,[0,0,0.001],[1,0,0,0],0,0,0]];", tool, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
+            string adds = string.Format(CultureInfo.InvariantCulture, "PERS tooldata {0}:=[TRUE,[[{1},{2},{3}],[{4},{5},{6},{7}]],[5,[0,0,0.001],[1,0,0,0],0,0,0]];", tool, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
 
 
             return new StatementTranslationData(statement, str, adds);

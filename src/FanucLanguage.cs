@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using VisualComponents.Create3D;
 using PostProcessorAddon.Model;
 
@@ -71,8 +72,8 @@ namespace PostProcessorAddon.RobotLanguages
 		public override PostProcessorAddon.Model.StatementTranslationData GetTranslation(IDelayStatement statement)
 		{
 			// The delay is written with two decimals, right-aligned in six characters; 1.5 becomes
-			// "  1.50". Formatting follows the current culture.
-			string tText = string.Format("    :  WAIT {0}", statement.Delay.ToString("0.00").PadLeft(6, ' ')) + "(sec) ;" + GetNewLineSymbol();
+			// "  1.50", always with a point as the decimal separator.
+			string tText = string.Format("    :  WAIT {0}", statement.Delay.ToString("0.00", CultureInfo.InvariantCulture).PadLeft(6, ' ')) + "(sec) ;" + GetNewLineSymbol();
 			string tStatement = string.Empty;
 
 			Model.StatementTranslationData sData = new Model.StatementTranslationData(statement, tText, tStatement);
@@ -150,7 +151,7 @@ namespace PostProcessorAddon.RobotLanguages
 
 			// Move
 			string tRoboPointName = "P[" + tTargetPositionName.Split('P')[1] + "]";
-			stRsl += "    :J " + tRoboPointName + " " + string.Format("{0}% FINE    ;", tSpeed);
+			stRsl += "    :J " + tRoboPointName + " " + string.Format(CultureInfo.InvariantCulture, "{0}% FINE    ;", tSpeed);
 			stRsl += GetNewLineSymbol();
 
 			// Write the Point
@@ -160,13 +161,13 @@ namespace PostProcessorAddon.RobotLanguages
 			stTargetPointString += string.Format("	UF : {0}, UT : {1},		CONFIG : 'N U T, 0, 0, 0',", tBasedata, tTooldata) + GetNewLineSymbol();
 			// Coordinates have three decimals and are right-aligned to width 10, so -12.5 gives "
 			// -12.500". W, P and R come from GetWPR of the same matrix.
-			stTargetPointString += "	X =" + string.Format("{0}", tMatrix.Px.ToString("0.000")).PadLeft(10, ' ');
-			stTargetPointString += "  mm,	Y =" + string.Format("{0}", tMatrix.Py.ToString("0.000")).PadLeft(10, ' ');
-			stTargetPointString += "  mm,	Z =" + string.Format("{0}", tMatrix.Pz.ToString("0.000")).PadLeft(10, ' ');
+			stTargetPointString += "	X =" + string.Format("{0}", tMatrix.Px.ToString("0.000", CultureInfo.InvariantCulture)).PadLeft(10, ' ');
+			stTargetPointString += "  mm,	Y =" + string.Format("{0}", tMatrix.Py.ToString("0.000", CultureInfo.InvariantCulture)).PadLeft(10, ' ');
+			stTargetPointString += "  mm,	Z =" + string.Format("{0}", tMatrix.Pz.ToString("0.000", CultureInfo.InvariantCulture)).PadLeft(10, ' ');
 			stTargetPointString += "  mm," + GetNewLineSymbol();
-			stTargetPointString += "	W =" + string.Format("{0}", tVec.X.ToString("0.000")).PadLeft(10, ' ');
-			stTargetPointString += " deg,	P =" + string.Format("{0}", tVec.Y.ToString("0.000")).PadLeft(10, ' ');
-			stTargetPointString += " deg,	R =" + string.Format("{0}", tVec.Z.ToString("0.000")).PadLeft(10, ' ');
+			stTargetPointString += "	W =" + string.Format("{0}", tVec.X.ToString("0.000", CultureInfo.InvariantCulture)).PadLeft(10, ' ');
+			stTargetPointString += " deg,	P =" + string.Format("{0}", tVec.Y.ToString("0.000", CultureInfo.InvariantCulture)).PadLeft(10, ' ');
+			stTargetPointString += " deg,	R =" + string.Format("{0}", tVec.Z.ToString("0.000", CultureInfo.InvariantCulture)).PadLeft(10, ' ');
 			stTargetPointString += " deg" + GetNewLineSymbol();
 			stTargetPointString += "};" + GetNewLineSymbol();
 
@@ -221,19 +222,19 @@ namespace PostProcessorAddon.RobotLanguages
 
 			string tRoboPointName = "P[" + tTargetPositionName.Split('P')[1] + "]";
 
-			stRsl += "    :L " + tRoboPointName + " " + string.Format("{0}mm/sec FINE    ;", tSpeed);
+			stRsl += "    :L " + tRoboPointName + " " + string.Format(CultureInfo.InvariantCulture, "{0}mm/sec FINE    ;", tSpeed);
 			stRsl += GetNewLineSymbol();
 
 			// Write the Point
 			string stTargetPointString = tRoboPointName + "{" + GetNewLineSymbol() + "   GP1:" + GetNewLineSymbol();
 			stTargetPointString += string.Format("	UF : {0}, UT : {1},		CONFIG : 'N U T, 0, 0, 0',", tBasedata, tTooldata) + GetNewLineSymbol();
-			stTargetPointString += "	X =" + string.Format("{0}", tMatrix.Px.ToString("0.000")).PadLeft(10, ' ');
-			stTargetPointString += "  mm,	Y =" + string.Format("{0}", tMatrix.Py.ToString("0.000")).PadLeft(10, ' ');
-			stTargetPointString += "  mm,	Z =" + string.Format("{0}", tMatrix.Pz.ToString("0.000")).PadLeft(10, ' ');
+			stTargetPointString += "	X =" + string.Format("{0}", tMatrix.Px.ToString("0.000", CultureInfo.InvariantCulture)).PadLeft(10, ' ');
+			stTargetPointString += "  mm,	Y =" + string.Format("{0}", tMatrix.Py.ToString("0.000", CultureInfo.InvariantCulture)).PadLeft(10, ' ');
+			stTargetPointString += "  mm,	Z =" + string.Format("{0}", tMatrix.Pz.ToString("0.000", CultureInfo.InvariantCulture)).PadLeft(10, ' ');
 			stTargetPointString += "  mm," + GetNewLineSymbol();
-			stTargetPointString += "	W =" + string.Format("{0}", tVec.X.ToString("0.000")).PadLeft(10, ' ');
-			stTargetPointString += " deg,	P =" + string.Format("{0}", tVec.Y.ToString("0.000")).PadLeft(10, ' ');
-			stTargetPointString += " deg,	R =" + string.Format("{0}", tVec.Z.ToString("0.000")).PadLeft(10, ' ');
+			stTargetPointString += "	W =" + string.Format("{0}", tVec.X.ToString("0.000", CultureInfo.InvariantCulture)).PadLeft(10, ' ');
+			stTargetPointString += " deg,	P =" + string.Format("{0}", tVec.Y.ToString("0.000", CultureInfo.InvariantCulture)).PadLeft(10, ' ');
+			stTargetPointString += " deg,	R =" + string.Format("{0}", tVec.Z.ToString("0.000", CultureInfo.InvariantCulture)).PadLeft(10, ' ');
 			stTargetPointString += " deg" + GetNewLineSymbol();
 			stTargetPointString += "};" + GetNewLineSymbol();
 
@@ -300,20 +301,20 @@ namespace PostProcessorAddon.RobotLanguages
 				// Move
 				string tRoboPointName = "P[" + tTargetPositionName.Split('P')[1] + "]";
 
-				// The speed is the raw MaxSpeed schema value, formatted with its own ToString.
-				stRsl += "    :L " + tRoboPointName + " " + string.Format("{0}mm/sec FINE    ;", tObjectMaxSpeed);
+				// The speed is the raw MaxSpeed schema value, written unrounded.
+				stRsl += "    :L " + tRoboPointName + " " + string.Format(CultureInfo.InvariantCulture, "{0}mm/sec FINE    ;", tObjectMaxSpeed);
 				stRsl += GetNewLineSymbol();
 
 				// Write the Point
 				stTargetPointString += tRoboPointName + "{" + GetNewLineSymbol() + "   GP1:" + GetNewLineSymbol();
 				stTargetPointString += string.Format("	UF : {0}, UT : {1},		CONFIG : 'N U T, 0, 0, 0',", tBasedata, tTooldata) + GetNewLineSymbol();
-				stTargetPointString += "	X =" + string.Format("{0}", tMatrix.Px.ToString("0.000")).PadLeft(10, ' ');
-				stTargetPointString += "  mm,	Y =" + string.Format("{0}", tMatrix.Py.ToString("0.000")).PadLeft(10, ' ');
-				stTargetPointString += "  mm,	Z =" + string.Format("{0}", tMatrix.Pz.ToString("0.000")).PadLeft(10, ' ');
+				stTargetPointString += "	X =" + string.Format("{0}", tMatrix.Px.ToString("0.000", CultureInfo.InvariantCulture)).PadLeft(10, ' ');
+				stTargetPointString += "  mm,	Y =" + string.Format("{0}", tMatrix.Py.ToString("0.000", CultureInfo.InvariantCulture)).PadLeft(10, ' ');
+				stTargetPointString += "  mm,	Z =" + string.Format("{0}", tMatrix.Pz.ToString("0.000", CultureInfo.InvariantCulture)).PadLeft(10, ' ');
 				stTargetPointString += "  mm," + GetNewLineSymbol();
-				stTargetPointString += "	W =" + string.Format("{0}", tVec.X.ToString("0.000")).PadLeft(10, ' ');
-				stTargetPointString += " deg,	P =" + string.Format("{0}", tVec.Y.ToString("0.000")).PadLeft(10, ' ');
-				stTargetPointString += " deg,	R =" + string.Format("{0}", tVec.Z.ToString("0.000")).PadLeft(10, ' ');
+				stTargetPointString += "	W =" + string.Format("{0}", tVec.X.ToString("0.000", CultureInfo.InvariantCulture)).PadLeft(10, ' ');
+				stTargetPointString += " deg,	P =" + string.Format("{0}", tVec.Y.ToString("0.000", CultureInfo.InvariantCulture)).PadLeft(10, ' ');
+				stTargetPointString += " deg,	R =" + string.Format("{0}", tVec.Z.ToString("0.000", CultureInfo.InvariantCulture)).PadLeft(10, ' ');
 				stTargetPointString += " deg" + GetNewLineSymbol();
 				stTargetPointString += "};" + GetNewLineSymbol();
 

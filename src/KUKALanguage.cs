@@ -1,3 +1,4 @@
+using System.Globalization;
 using PostProcessorAddon.Model;
 using VisualComponents.Create3D;
 
@@ -18,8 +19,8 @@ namespace PostProcessorAddon.RobotLanguages
         private string GetFrame(Matrix matrix)
         {
             Vector3 wpr = matrix.GetWPR();
-            return string.Format("{{X {0},Y {1},Z {2},A {3},B {4},C {5}}}", matrix.Px.ToString("0.###"), matrix.Py.ToString("0.###"), matrix.Pz.ToString("0.###"),
-                wpr.Z.ToString("0.###"), wpr.Y.ToString("0.###"), wpr.X.ToString("0.###"));
+            return string.Format(CultureInfo.InvariantCulture, "{{X {0:0.###},Y {1:0.###},Z {2:0.###},A {3:0.###},B {4:0.###},C {5:0.###}}}",
+                matrix.Px, matrix.Py, matrix.Pz, wpr.Z, wpr.Y, wpr.X);
         }
 
         private string GetPointDeclaration(string pointName, IPositionFrame positionFrame)
@@ -49,7 +50,7 @@ namespace PostProcessorAddon.RobotLanguages
 
         public override StatementTranslationData GetTranslation(IDelayStatement statement)
         {
-            return new StatementTranslationData(statement, string.Format("WAIT SEC {0}", statement.Delay) + GetNewLineSymbol(), string.Empty);
+            return new StatementTranslationData(statement, string.Format(CultureInfo.InvariantCulture, "WAIT SEC {0}", statement.Delay) + GetNewLineSymbol(), string.Empty);
         }
 
         public override StatementTranslationData GetTranslation(IHaltStatement statement)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows;
 using VisualComponents.Create3D;
 using PostProcessorAddon.Model;
@@ -75,7 +76,7 @@ namespace PostProcessorAddon.RobotLanguages
         /// <summary>
         /// Same padding as bracketed text: two values give "[10,20,9E9,9E9,9E9,9E9]", and none give
         /// six 9E9 entries. With more than six, the first loop closes the bracket at index 5 and
-        /// the second loop does not run. double.ToString follows the current culture.
+        /// the second loop does not run. The decimal separator is always a point.
         /// </summary>
         private string GetExternalJointValuesAsString(IPositionStatement positionStatement)
         {
@@ -85,10 +86,10 @@ namespace PostProcessorAddon.RobotLanguages
             {
                 if (i == 5)
                 {
-                    result += positionFrame.ExternalJointValues[i].ToString() + "]";
+                    result += positionFrame.ExternalJointValues[i].ToString(CultureInfo.InvariantCulture) + "]";
                     break;
                 }
-                result += positionFrame.ExternalJointValues[i].ToString() + ",";
+                result += positionFrame.ExternalJointValues[i].ToString(CultureInfo.InvariantCulture) + ",";
             }
             for (int i = positionFrame.ExternalJointValues.Count; i < 6; i++)
             {
@@ -290,7 +291,7 @@ namespace PostProcessorAddon.RobotLanguages
 
         public override StatementTranslationData GetTranslation(IDelayStatement statement)
         {
-            string translatedProgramText = $"DELAY {statement.Delay}{GetNewLineSymbol()}";
+            string translatedProgramText = FormattableString.Invariant($"DELAY {statement.Delay}{GetNewLineSymbol()}");
             string translatedDeclarationText = string.Empty;
 
             return new StatementTranslationData(statement, translatedProgramText, translatedDeclarationText);
@@ -323,19 +324,19 @@ namespace PostProcessorAddon.RobotLanguages
 
             // The remembered text is the raw JointSpeed, but the written value is scaled by 100.
             // For example, 0.5 is written as "speed 50 always" and remembered as "0.5".
-            if (previousSpeed != statement.JointSpeed.ToString())
+            if (previousSpeed != statement.JointSpeed.ToString(CultureInfo.InvariantCulture))
             {
-                speed = statement.JointSpeed.ToString();
-                string newSpeed = (statement.JointSpeed * 100.0).ToString();
+                speed = statement.JointSpeed.ToString(CultureInfo.InvariantCulture);
+                string newSpeed = (statement.JointSpeed * 100.0).ToString(CultureInfo.InvariantCulture);
                 // The two spaces after the line break indent the motion line that follows,
                 // matching the two-space indentation.
                 translatedProgramText += "speed " + newSpeed + " always" + GetNewLineSymbol() + "  ";
                 previousSpeed = speed;
             }
 
-            if (previousAccuracy != statement.AccuracyValue.ToString())
+            if (previousAccuracy != statement.AccuracyValue.ToString(CultureInfo.InvariantCulture))
             {
-                accuracy = statement.AccuracyValue.ToString();
+                accuracy = statement.AccuracyValue.ToString(CultureInfo.InvariantCulture);
                 translatedProgramText += "accuracy " + accuracy + " always" + GetNewLineSymbol() + "  ";
                 previousAccuracy = accuracy;
             }
@@ -345,7 +346,7 @@ namespace PostProcessorAddon.RobotLanguages
             translatedProgramText += $"JMOVE #p{name}" + GetNewLineSymbol();
             // The "#p" name here matches the JMOVE line so the point resolves. Six joint values
             // are required.
-            translatedDeclarationText = $"#p{name} {values[0]} {values[1]} {values[2]} {values[3]} {values[4]} {values[5]}" + GetNewLineSymbol();
+            translatedDeclarationText = FormattableString.Invariant($"#p{name} {values[0]} {values[1]} {values[2]} {values[3]} {values[4]} {values[5]}") + GetNewLineSymbol();
 
             return new StatementTranslationData(statement, translatedProgramText, translatedDeclarationText);
         }
@@ -360,23 +361,23 @@ namespace PostProcessorAddon.RobotLanguages
 
             // Linear moves write and remember MaxSpeed unscaled, so the compared text is the same
             // as the written value.
-            if (previousSpeed != statement.MaxSpeed.ToString())
+            if (previousSpeed != statement.MaxSpeed.ToString(CultureInfo.InvariantCulture))
             {
-                speed = statement.MaxSpeed.ToString();
+                speed = statement.MaxSpeed.ToString(CultureInfo.InvariantCulture);
                 translatedProgramText += "speed " + speed + " MM/MIN always" + GetNewLineSymbol() + "  ";
                 previousSpeed = speed;
             }
 
-            if (previousAccuracy != statement.AccuracyValue.ToString())
+            if (previousAccuracy != statement.AccuracyValue.ToString(CultureInfo.InvariantCulture))
             {
-                accuracy = statement.AccuracyValue.ToString();
+                accuracy = statement.AccuracyValue.ToString(CultureInfo.InvariantCulture);
                 translatedProgramText += "accuracy " + accuracy + " always" + GetNewLineSymbol() + "  ";
                 previousAccuracy = accuracy;
             }
 
             var values = statement.JointValues;
             translatedProgramText += $"LMOVE #p{name}" + GetNewLineSymbol();
-            translatedDeclarationText = $"#p{name} {values[0]} {values[1]} {values[2]} {values[3]} {values[4]} {values[5]}" + GetNewLineSymbol();
+            translatedDeclarationText = FormattableString.Invariant($"#p{name} {values[0]} {values[1]} {values[2]} {values[3]} {values[4]} {values[5]}") + GetNewLineSymbol();
 
             return new StatementTranslationData(statement, translatedProgramText, translatedDeclarationText);
         }
@@ -409,16 +410,16 @@ namespace PostProcessorAddon.RobotLanguages
                 string name = statement.Name + positionFrame.Name;
                 // A null schema value throws here on ToString. Unlike single moves, no indentation
                 // follows the path's speed and accuracy lines.
-                if (previousSpeed != element_Speed.ToString())
+                if (previousSpeed != ((IFormattable)element_Speed).ToString(null, CultureInfo.InvariantCulture))
                 {
-                    speed = element_Speed.ToString();
+                    speed = ((IFormattable)element_Speed).ToString(null, CultureInfo.InvariantCulture);
                     translatedProgramText += "speed " + speed + " MM/MIN always" + GetNewLineSymbol();
                     previousSpeed = speed;
                 }
 
-                if (previousAccuracy != element_AccValue.ToString())
+                if (previousAccuracy != ((IFormattable)element_AccValue).ToString(null, CultureInfo.InvariantCulture))
                 {
-                    accuracy = element_AccValue.ToString();
+                    accuracy = ((IFormattable)element_AccValue).ToString(null, CultureInfo.InvariantCulture);
                     translatedProgramText += "accuracy " + accuracy + " always" + GetNewLineSymbol();
                     previousAccuracy = accuracy;
                 }
@@ -426,7 +427,7 @@ namespace PostProcessorAddon.RobotLanguages
                 translatedProgramText += $"LMOVE #p{name}" + GetNewLineSymbol();
                 // Declarations accumulate, one line per path point, in the same order as the LMOVE
                 // lines.
-                translatedDeclarationText += $"#p{name} {values[0]} {values[1]} {values[2]} {values[3]} {values[4]} {values[5]}" + GetNewLineSymbol();
+                translatedDeclarationText += FormattableString.Invariant($"#p{name} {values[0]} {values[1]} {values[2]} {values[3]} {values[4]} {values[5]}") + GetNewLineSymbol();
             }
 
             return new StatementTranslationData(statement, translatedProgramText, translatedDeclarationText);
@@ -460,8 +461,8 @@ namespace PostProcessorAddon.RobotLanguages
             Matrix m = statement.Position;
             bool rel = statement.IsRelative;
             Vector3 quaternion = m.GetQuaternion();
-            string translatedProgramText = $"{baseName}:=[FALSE,TRUE,\"\",[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]],[[0,0,0],[1,0,0,0]]];" + GetNewLineSymbol();
-            string translatedDeclarationText = $"PERS wobjdata {baseName}:=[FALSE,TRUE,\"\",[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]],[[0,0,0],[1,0,0,0]]];" + GetNewLineSymbol();
+            string translatedProgramText = FormattableString.Invariant($"{baseName}:=[FALSE,TRUE,\"\",[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]],[[0,0,0],[1,0,0,0]]];") + GetNewLineSymbol();
+            string translatedDeclarationText = FormattableString.Invariant($"PERS wobjdata {baseName}:=[FALSE,TRUE,\"\",[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]],[[0,0,0],[1,0,0,0]]];") + GetNewLineSymbol();
 
             return new StatementTranslationData(statement, translatedProgramText, translatedDeclarationText);
         }
@@ -477,8 +478,8 @@ namespace PostProcessorAddon.RobotLanguages
             Matrix m = statement.Position;
             bool rel = statement.IsRelative;
             Vector3 quaternion = m.GetQuaternion();
-            string translatedProgramText = $"{toolName}:=[TRUE,[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]],[5,[0,0,0.001],[1,0,0,0],0,0,0]];" + GetNewLineSymbol();
-            string translatedDeclarationText = $"PERS tooldata {toolName}:=[TRUE,[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]],[5,[0,0,0.001],[1,0,0,0],0,0,0]];" + GetNewLineSymbol();
+            string translatedProgramText = FormattableString.Invariant($"{toolName}:=[TRUE,[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]],[5,[0,0,0.001],[1,0,0,0],0,0,0]];") + GetNewLineSymbol();
+            string translatedDeclarationText = FormattableString.Invariant($"PERS tooldata {toolName}:=[TRUE,[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]],[5,[0,0,0.001],[1,0,0,0],0,0,0]];") + GetNewLineSymbol();
 
             return new StatementTranslationData(statement, translatedProgramText, translatedDeclarationText);
         }

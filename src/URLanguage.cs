@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using PostProcessorAddon.Model;
 using VisualComponents.Create3D;
@@ -21,7 +22,7 @@ namespace PostProcessorAddon.RobotLanguages
             double sin = Math.Sqrt(Math.Max(0, 1 - q.X * q.X));
             double scale = sin < 1e-12 ? 0 : (q.X < 0 ? -1 : 1) * 2 * Math.Acos(Math.Min(1, Math.Abs(q.X))) / sin;
             double[] values = { matrix.Px / 1000, matrix.Py / 1000, matrix.Pz / 1000, q.Y * scale, q.Z * scale, q.W * scale };
-            return "p[" + string.Join(", ", values.Select(v => v.ToString("0.#####"))) + "]";
+            return "p[" + string.Join(", ", values.Select(v => v.ToString("0.#####", CultureInfo.InvariantCulture))) + "]";
         }
 
         public override StatementTranslationData GetTranslation(IBreakStatement statement)
@@ -46,7 +47,7 @@ namespace PostProcessorAddon.RobotLanguages
 
         public override StatementTranslationData GetTranslation(IDelayStatement statement)
         {
-            return new StatementTranslationData(statement, string.Format("sleep({0})", statement.Delay) + GetNewLineSymbol(), string.Empty);
+            return new StatementTranslationData(statement, string.Format(CultureInfo.InvariantCulture, "sleep({0})", statement.Delay) + GetNewLineSymbol(), string.Empty);
         }
 
         public override StatementTranslationData GetTranslation(IHaltStatement statement)
@@ -64,8 +65,8 @@ namespace PostProcessorAddon.RobotLanguages
         /// </summary>
         public override StatementTranslationData GetTranslation(IJointMotionStatement statement)
         {
-            string joints = string.Join(", ", statement.JointValues.Select(v => (v * Math.PI / 180).ToString("0.#####")));
-            string str = string.Format("movej([{0}], v={1})", joints, statement.JointSpeed) + GetNewLineSymbol();
+            string joints = string.Join(", ", statement.JointValues.Select(v => (v * Math.PI / 180).ToString("0.#####", CultureInfo.InvariantCulture)));
+            string str = string.Format(CultureInfo.InvariantCulture, "movej([{0}], v={1})", joints, statement.JointSpeed) + GetNewLineSymbol();
 
             return new StatementTranslationData(statement, str, string.Empty);
         }
@@ -75,7 +76,7 @@ namespace PostProcessorAddon.RobotLanguages
         /// </summary>
         public override StatementTranslationData GetTranslation(ILinearMotionStatement statement)
         {
-            string str = string.Format("movel({0}, v={1})", GetPose(statement.Positions[0].Position), statement.MaxSpeed / 1000) + GetNewLineSymbol();
+            string str = string.Format(CultureInfo.InvariantCulture, "movel({0}, v={1})", GetPose(statement.Positions[0].Position), statement.MaxSpeed / 1000) + GetNewLineSymbol();
 
             return new StatementTranslationData(statement, str, string.Empty);
         }
@@ -89,7 +90,7 @@ namespace PostProcessorAddon.RobotLanguages
             for (int i = 0; i < statement.SchemaPositions.Count; i++)
             {
                 double speed = Convert.ToDouble(statement.GetSchemaValue(i, "MaxSpeed")) / 1000;
-                str += string.Format("movel({0}, v={1})", GetPose(statement.SchemaPositions[i].Position), speed) + GetNewLineSymbol();
+                str += string.Format(CultureInfo.InvariantCulture, "movel({0}, v={1})", GetPose(statement.SchemaPositions[i].Position), speed) + GetNewLineSymbol();
             }
 
             return new StatementTranslationData(statement, str, string.Empty);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -15,6 +16,14 @@ namespace PostProcessorAddon.Tests
     /// </summary>
     public partial class PostProcessorTests
     {
+        /// <summary>
+        /// Every test runs in a culture that writes a comma as the decimal point, which the programs must not follow.
+        /// </summary>
+        public PostProcessorTests()
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        }
+
         /// <summary>
         /// Answers the modal folder dialog with the folder, by OK or by Cancel.
         /// </summary>
