@@ -220,7 +220,7 @@ namespace PostProcessorAddon.RobotLanguages
             if (statement.CallRoutine != null)
             {
                 string str3 = (statement.CallRoutine).ToString().Replace(" ", "_");
-                str2 = string.Format("{0};", statement.CallRoutine) + GetNewLineSymbol();
+                str2 = string.Format("{0};", str3) + GetNewLineSymbol();
                 adds = string.Empty;
             }
             else

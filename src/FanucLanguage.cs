@@ -49,7 +49,7 @@ namespace PostProcessorAddon.RobotLanguages
 			if (statement.CallRoutine != null)
 			{
 				tRoutineName = statement.CallRoutine.ToString().Replace(" ", "_");
-				tText = string.Format("    :  CALL {0}    ;", statement.CallRoutine) + GetNewLineSymbol();
+				tText = string.Format("    :  CALL {0}    ;", tRoutineName) + GetNewLineSymbol();
 				tStatement = string.Empty;
 			}
 			else

@@ -269,7 +269,7 @@ namespace PostProcessorAddon.RobotLanguages
             if (statement.CallRoutine != null)
             {
                 // The routine name is upper-cased here. GetRoutineHeader uses the name as given.
-                translatedProgramText = $"CALL {statement.CallRoutine.ToString().ToUpper()}{GetNewLineSymbol()}";
+                translatedProgramText = $"CALL {statement.CallRoutine.ToString().Replace(" ", "_").ToUpper()}{GetNewLineSymbol()}";
                 translatedDeclarationText = string.Empty;
             }
             else

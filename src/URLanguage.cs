@@ -35,7 +35,7 @@ namespace PostProcessorAddon.RobotLanguages
             // A call without a routine writes a placeholder comment instead of a call.
             string str = "# Call of unknown Subroutine" + GetNewLineSymbol();
             if (statement.CallRoutine != null)
-                str = string.Format("{0}()", statement.CallRoutine) + GetNewLineSymbol();
+                str = string.Format("{0}()", statement.CallRoutine.ToString().Replace(" ", "_")) + GetNewLineSymbol();
 
             return new StatementTranslationData(statement, str, string.Empty);
         }

@@ -14,7 +14,7 @@ namespace PostProcessorAddon.Tests
         {
             string folder = Run("Fanuc");
             string main = File.ReadAllText(Path.Combine(folder, "main.ls"));
-            string pick = File.ReadAllText(Path.Combine(folder, "pick.ls"));
+            string pick = File.ReadAllText(Path.Combine(folder, "pick_up.ls"));
 
             Assert.StartsWith("/PROG main\r\n/ATTR\r\n", main);
             Assert.Contains(string.Join("\r\n", "FILE_NAME =main;", "VERSION = 0;", "/MN",
@@ -23,11 +23,11 @@ namespace PostProcessorAddon.Tests
                 "    :  DO[1]=ON ;", "    :  WAIT DI[2]=ON    ;", "    :  WAIT   0.50(sec) ;",
                 "    :  IF ($part = 1) THEN ;", "    :L P[5] 750mm/sec FINE    ;", "    :  ELSE ;", "    :  DO[3]=OFF ;", "    :  ENDIF ;",
                 "    :  WHILE ($count < 3) DO ;", "    :J P[6] 50% FINE    ;", "    :  WAIT   1.00(sec) ;", "    :  ENDWHILE ;",
-                "    :  CALL pick    ;", "/POS", "P[1]{", "   GP1:", "\tUF : 1, UT : 1,\t\tCONFIG : 'N U T, 0, 0, 0',",
+                "    :  CALL pick_up    ;", "/POS", "P[1]{", "   GP1:", "\tUF : 1, UT : 1,\t\tCONFIG : 'N U T, 0, 0, 0',",
                 "\tX =   500.000  mm,\tY =     0.000  mm,\tZ =   600.000  mm,", "\tW =   180.000 deg,\tP =     0.000 deg,\tR =     0.000 deg", "};", "P[2]{"), main);
             Assert.Equal(new[] { "P[1]{", "P[2]{", "P[3]{", "P[4]{", "P[5]{", "P[6]{" }, Regex.Matches(main, @"^P\[\d\]\{", RegexOptions.Multiline).Cast<Match>().Select(m => m.Value));
             Assert.EndsWith("};\r\n/END\r\n", main);
-            Assert.StartsWith("/PROG pick\r\n", pick);
+            Assert.StartsWith("/PROG pick_up\r\n", pick);
             Assert.EndsWith(string.Join("\r\n", "/MN", "    :L P[7] 200mm/sec FINE    ;", "    :  DO[1]=OFF ;", "/POS", "P[7]{", "   GP1:",
                 "\tUF : 1, UT : 1,\t\tCONFIG : 'N U T, 0, 0, 0',", "\tX =   500.000  mm,\tY =  -200.000  mm,\tZ =   300.000  mm,",
                 "\tW =   180.000 deg,\tP =     0.000 deg,\tR =     0.000 deg", "};", "/END", ""), pick);

@@ -16,8 +16,8 @@ namespace PostProcessorAddon.Tests
                 "    set_digital_out(1, True)", "    while get_digital_in(2) != True:", "sync()", "end", "    sleep(0.5)",
                 "    if part == 1:", "        movel(p[0.65, -0.1, 0.3, 3.14159, 0, 0], v=0.75)", "    else:", "        set_digital_out(3, False)", "    end",
                 "    while count < 3:", "        movej([0.34907, 0.17453, 0.08727, 0, 0.5236, 0], v=0.5)", "        sleep(1)", "    end",
-                "    pick()", "end #main", "", "",
-                "def pick():", "    movel(p[0.5, -0.2, 0.3, 3.14159, 0, 0], v=0.2)", "    set_digital_out(1, False)", "end #pick", "", "",
+                "    pick_up()", "end #main", "", "",
+                "def pick_up():", "    movel(p[0.5, -0.2, 0.3, 3.14159, 0, 0], v=0.2)", "    set_digital_out(1, False)", "end #pick_up", "", "",
                 "main()", ""), text);
         }
     }

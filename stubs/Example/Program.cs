@@ -38,7 +38,7 @@ namespace Example
         public static IRobot BuildRobot()
         {
             RobotController controller = new RobotController();
-            Routine pick = new Routine() { Name = "pick" };
+            Routine pick = new Routine() { Name = "pick up" };
             Routine main = new Routine() { Name = "main" };
 
             IfStatement ifStatement = new IfStatement() { Condition = "part == 1" };

@@ -23,11 +23,13 @@ namespace PostProcessorAddon.Model
 
             foreach (IRoutine routine in robot.Program.SubRoutines)
             {
+                // Calls write the spaces of a routine's name as underscores, so the routine is named the same way.
+                string name = routine.Name.Replace(" ", "_");
                 robotProgramData.Routines.Add(new RoutineData()
                 {
-                    Name = routine.Name,
-                    Header = robotLanguage.GetRoutineHeader(routine.Name),
-                    Footer = robotLanguage.GetRoutineFooter(routine.Name),
+                    Name = name,
+                    Header = robotLanguage.GetRoutineHeader(name),
+                    Footer = robotLanguage.GetRoutineFooter(name),
                     Statements = GetTranslations(robotLanguage, routine.Statements)
                 });
             }
