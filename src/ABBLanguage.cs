@@ -393,6 +393,7 @@ namespace PostProcessorAddon.RobotLanguages
         /// Writes an assignment to the work object in the body and a PERS wobjdata declaration with
         /// the same values. The pose goes into the user frame, and the object frame stays at
         /// identity.
+        /// A relative pose is instead multiplied onto the current user frame, with no declaration.
         /// </summary>
         public override StatementTranslationData GetTranslation(ISetBaseStatement statement)
         {
@@ -404,6 +405,11 @@ namespace PostProcessorAddon.RobotLanguages
             Vector3 quat = pos.GetQuaternion();
             string str = string.Format(CultureInfo.InvariantCulture, "{0}:=[FALSE,TRUE,\"\",[[{1},{2},{3}],[{4},{5},{6},{7}]],[[0,0,0],[1,0,0,0]]];", wobj, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
             string adds = string.Format(CultureInfo.InvariantCulture, "PERS wobjdata {0}:=[FALSE,TRUE,\"\",[[{1},{2},{3}],[{4},{5},{6},{7}]],[[0,0,0],[1,0,0,0]]];", wobj, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
+            if (_isRelative)
+            {
+                str = string.Format(CultureInfo.InvariantCulture, "{0}.uframe:=PoseMult({0}.uframe,[[{1},{2},{3}],[{4},{5},{6},{7}]]);", wobj, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
+                adds = string.Empty;
+            }
 
 
             return new StatementTranslationData(statement, str, adds);
@@ -413,6 +419,7 @@ namespace PostProcessorAddon.RobotLanguages
         /// Writes a tooldata assignment and a matching PERS declaration. The pose becomes the tool
         /// frame with robhold TRUE. The load data is always the fixed
         /// [5,[0,0,0.001],[1,0,0,0],0,0,0].
+        /// A relative pose is instead multiplied onto the current tool frame, with no declaration.
         /// </summary>
         public override StatementTranslationData GetTranslation(ISetToolStatement statement)
         {
@@ -424,6 +431,11 @@ namespace PostProcessorAddon.RobotLanguages
             Vector3 quat = pos.GetQuaternion();
             string str = string.Format(CultureInfo.InvariantCulture, "{0}:=[TRUE,[[{1},{2},{3}],[{4},{5},{6},{7}]],[5,[0,0,0.001],[1,0,0,0],0,0,0]];", tool, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
             string adds = string.Format(CultureInfo.InvariantCulture, "PERS tooldata {0}:=[TRUE,[[{1},{2},{3}],[{4},{5},{6},{7}]],[5,[0,0,0.001],[1,0,0,0],0,0,0]];", tool, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
+            if (_isRelative)
+            {
+                str = string.Format(CultureInfo.InvariantCulture, "{0}.tframe:=PoseMult({0}.tframe,[[{1},{2},{3}],[{4},{5},{6},{7}]]);", tool, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
+                adds = string.Empty;
+            }
 
 
             return new StatementTranslationData(statement, str, adds);

@@ -109,9 +109,12 @@ namespace PostProcessorAddon.RobotLanguages
             return new StatementTranslationData(statement, "RETURN" + GetNewLineSymbol(), string.Empty);
         }
 
+        /// <summary>
+        /// A relative frame is joined onto the current one with KRL's geometric operator.
+        /// </summary>
         public override StatementTranslationData GetTranslation(ISetBaseStatement statement)
         {
-            return new StatementTranslationData(statement, string.Format("$BASE={0}", GetFrame(statement.Position)) + GetNewLineSymbol(), string.Empty);
+            return new StatementTranslationData(statement, string.Format(statement.IsRelative ? "$BASE=$BASE:{0}" : "$BASE={0}", GetFrame(statement.Position)) + GetNewLineSymbol(), string.Empty);
         }
 
         public override StatementTranslationData GetTranslation(ISetDigitalOutputStatement statement)
@@ -130,7 +133,7 @@ namespace PostProcessorAddon.RobotLanguages
 
         public override StatementTranslationData GetTranslation(ISetToolStatement statement)
         {
-            return new StatementTranslationData(statement, string.Format("$TOOL={0}", GetFrame(statement.Position)) + GetNewLineSymbol(), string.Empty);
+            return new StatementTranslationData(statement, string.Format(statement.IsRelative ? "$TOOL=$TOOL:{0}" : "$TOOL={0}", GetFrame(statement.Position)) + GetNewLineSymbol(), string.Empty);
         }
 
         public override StatementTranslationData GetTranslation(IWaitDigitalInputStatement statement)

@@ -454,6 +454,7 @@ namespace PostProcessorAddon.RobotLanguages
             // Without a base, "wobj0" is used. The program line assigns the frame and the
             // declaration declares it PERS with the same value. The quaternion is written X, Y, Z,
             // W.
+            // A relative pose is instead multiplied onto the current user frame, with no declaration.
             string baseName = "wobj0";
             if (statement.Base != null)
                 baseName = statement.Base.Name;
@@ -463,6 +464,11 @@ namespace PostProcessorAddon.RobotLanguages
             Vector3 quaternion = m.GetQuaternion();
             string translatedProgramText = FormattableString.Invariant($"{baseName}:=[FALSE,TRUE,\"\",[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]],[[0,0,0],[1,0,0,0]]];") + GetNewLineSymbol();
             string translatedDeclarationText = FormattableString.Invariant($"PERS wobjdata {baseName}:=[FALSE,TRUE,\"\",[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]],[[0,0,0],[1,0,0,0]]];") + GetNewLineSymbol();
+            if (rel)
+            {
+                translatedProgramText = FormattableString.Invariant($"{baseName}.uframe:=PoseMult({baseName}.uframe,[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]]);") + GetNewLineSymbol();
+                translatedDeclarationText = string.Empty;
+            }
 
             return new StatementTranslationData(statement, translatedProgramText, translatedDeclarationText);
         }
@@ -471,6 +477,7 @@ namespace PostProcessorAddon.RobotLanguages
         {
             // Without a tool, "tool0" is used. The fixed tail after the frame is the same for
             // every tool.
+            // A relative pose is instead multiplied onto the current tool frame, with no declaration.
             string toolName = "tool0";
             if (statement.Tool != null)
                 toolName = statement.Tool.Name;
@@ -480,6 +487,11 @@ namespace PostProcessorAddon.RobotLanguages
             Vector3 quaternion = m.GetQuaternion();
             string translatedProgramText = FormattableString.Invariant($"{toolName}:=[TRUE,[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]],[5,[0,0,0.001],[1,0,0,0],0,0,0]];") + GetNewLineSymbol();
             string translatedDeclarationText = FormattableString.Invariant($"PERS tooldata {toolName}:=[TRUE,[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]],[5,[0,0,0.001],[1,0,0,0],0,0,0]];") + GetNewLineSymbol();
+            if (rel)
+            {
+                translatedProgramText = FormattableString.Invariant($"{toolName}.tframe:=PoseMult({toolName}.tframe,[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]]);") + GetNewLineSymbol();
+                translatedDeclarationText = string.Empty;
+            }
 
             return new StatementTranslationData(statement, translatedProgramText, translatedDeclarationText);
         }

@@ -107,7 +107,7 @@ namespace PostProcessorAddon.RobotLanguages
         }
 
         /// <summary>
-        /// The base becomes a pose variable named after it.
+        /// The base becomes a pose variable named after it; a relative pose is applied to its current value.
         /// </summary>
         public override StatementTranslationData GetTranslation(ISetBaseStatement statement)
         {
@@ -115,7 +115,7 @@ namespace PostProcessorAddon.RobotLanguages
             if (statement.Base != null)
                 baseName = statement.Base.Name;
 
-            return new StatementTranslationData(statement, string.Format("{0} = {1}", baseName, GetPose(statement.Position)) + GetNewLineSymbol(), string.Empty);
+            return new StatementTranslationData(statement, string.Format(statement.IsRelative ? "{0} = pose_trans({0}, {1})" : "{0} = {1}", baseName, GetPose(statement.Position)) + GetNewLineSymbol(), string.Empty);
         }
 
         public override StatementTranslationData GetTranslation(ISetDigitalOutputStatement statement)
@@ -134,7 +134,7 @@ namespace PostProcessorAddon.RobotLanguages
 
         public override StatementTranslationData GetTranslation(ISetToolStatement statement)
         {
-            return new StatementTranslationData(statement, string.Format("set_tcp({0})", GetPose(statement.Position)) + GetNewLineSymbol(), string.Empty);
+            return new StatementTranslationData(statement, string.Format(statement.IsRelative ? "set_tcp(pose_trans(get_tcp_offset(), {0}))" : "set_tcp({0})", GetPose(statement.Position)) + GetNewLineSymbol(), string.Empty);
         }
 
         /// <summary>

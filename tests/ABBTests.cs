@@ -25,7 +25,8 @@ namespace PostProcessorAddon.Tests
                 "\tSetDO do1,1;", "\tWaitDI di2,1;", "\tWaitTime 0.5;",
                 "\tIF part == 1 THEN", "\t\tMoveL P5,v600,z10,tool0\\WObj:=wobj0;", "\tELSE", "\t\tSetDO do3,0;", "\tENDIF",
                 "\tWHILE count < 3 DO", "\t\tMoveJ P6,v1000,fine,tool0\\WObj:=wobj0;", "\t\tWaitTime 1;", "\tENDWHILE",
-                "\tpick_up;", "ENDPROC", "PROC pick_up()\n\tMoveL P7,v200,fine,tool0\\WObj:=wobj0;", "\tSetDO do1,0;", "ENDPROC", "ENDMODULE", "", ""), text);
+                "\tpick_up;", "ENDPROC", "PROC pick_up()\n\ttable.uframe:=PoseMult(table.uframe,[[0,0,100],[1,0,0,0]]);",
+                "\tgripper.tframe:=PoseMult(gripper.tframe,[[0,0,50],[1,0,0,0]]);", "\tMoveL P7,v200,fine,tool0\\WObj:=wobj0;", "\tSetDO do1,0;", "ENDPROC", "ENDMODULE", "", ""), text);
         }
 
         private static string TranslateAbbLinearMove(double maxSpeed, AccuracyMethod accuracyMethod, double accuracyValue, double[] jointValues, params double[] externalJointValues)

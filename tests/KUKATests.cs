@@ -16,7 +16,8 @@ namespace PostProcessorAddon.Tests
             Assert.EndsWith(string.Join("\n", ";ENDFOLD (INI)", "",
                 ";pick and place", "PTP P1", "LIN P2", "LIN PathP3", "LIN PathP4", "$OUT[1]=TRUE", "WAIT FOR $IN[2]==TRUE", "WAIT SEC 0.5",
                 "IF part == 1 THEN", "  LIN P5", "ELSE", "  $OUT[3]=FALSE", "ENDIF", "WHILE count < 3", "  PTP P6", "  WAIT SEC 1", "ENDWHILE",
-                "pick_up()", "END", "", "DEF pick_up()", "LIN P7", "$OUT[1]=FALSE", "END", ""), src);
+                "pick_up()", "END", "", "DEF pick_up()", "$BASE=$BASE:{X 0,Y 0,Z 100,A 0,B 0,C 0}", "$TOOL=$TOOL:{X 0,Y 0,Z 50,A 0,B 0,C 0}",
+                "LIN P7", "$OUT[1]=FALSE", "END", ""), src);
             Assert.StartsWith("&ACCESS RVP\n&PARAM EDITMASK = *\nDEFDAT PROG1\n", dat);
             Assert.EndsWith(string.Join("\n", ";ENDFOLD (EXTERNAL DECLARATIONS)", "",
                 "DECL E6POS P1={X 500,Y 0,Z 600,A 0,B 0,C 180}", "DECL E6POS P2={X 600,Y 100,Z 400,A 90,B 0,C 0}",

@@ -83,7 +83,8 @@ namespace PostProcessorAddon.Tests
                 "  IF part == 1 THEN ", "    speed 750 MM/MIN always", "  accuracy 12 always", "  LMOVE #pP5", "  ELSE", "    SetDO do3,0;", "  END",
                 "  WHILE count < 3 DO", "    speed 50 always", "  accuracy 0 always", "  JMOVE #pP6", "    DELAY 1", "  END",
                 "  CALL PICK_UP", ".END", "",
-                ".PROGRAM pick_up()", "  speed 200 MM/MIN always", "  LMOVE #pP7", "  SetDO do1,0;", ".END",
+                ".PROGRAM pick_up()", "  table.uframe:=PoseMult(table.uframe,[[0,0,100],[1,0,0,0]]);",
+                "  gripper.tframe:=PoseMult(gripper.tframe,[[0,0,50],[1,0,0,0]]);", "  speed 200 MM/MIN always", "  LMOVE #pP7", "  SetDO do1,0;", ".END",
                 ".JOINTS", "#pP1 0 30 -15 100 60 -45", "#pP2 10 35 -20 0 55 90", "#pPathP3 15 35 -20 0 55 90", "#pPathP4 25 35 -20 0 55 90",
                 "#pP5 -45 40 -10 0 60 180", "#pP6 20 10 5 0 30 0", "#pP7 -20 45 -10 0 50 160", ".END", ""), text);
         }

@@ -17,7 +17,8 @@ namespace PostProcessorAddon.Tests
                 "    if part == 1:", "        movel(p[0.65, -0.1, 0.3, 3.14159, 0, 0], v=0.75)", "    else:", "        set_digital_out(3, False)", "    end",
                 "    while count < 3:", "        movej([0.34907, 0.17453, 0.08727, 0, 0.5236, 0], v=0.5)", "        sleep(1)", "    end",
                 "    pick_up()", "end #main", "", "",
-                "def pick_up():", "    movel(p[0.5, -0.2, 0.3, 3.14159, 0, 0], v=0.2)", "    set_digital_out(1, False)", "end #pick_up", "", "",
+                "def pick_up():", "    table = pose_trans(table, p[0, 0, 0.1, 0, 0, 0])",
+                "    set_tcp(pose_trans(get_tcp_offset(), p[0, 0, 0.05, 0, 0, 0]))", "    movel(p[0.5, -0.2, 0.3, 3.14159, 0, 0], v=0.2)", "    set_digital_out(1, False)", "end #pick_up", "", "",
                 "main()", ""), text);
         }
     }

@@ -33,7 +33,8 @@ namespace Example
         }
 
         /// <summary>
-        /// A main routine with every common statement kind, motions inside IF and WHILE included, and one subroutine.
+        /// A main routine with every common statement kind, motions inside IF and WHILE included, and one subroutine
+        /// that moves its base and tool relatively.
         /// </summary>
         public static IRobot BuildRobot()
         {
@@ -66,6 +67,8 @@ namespace Example
             main.Statements.Add(whileStatement);
             main.Statements.Add(new CallStatement() { CallRoutine = pick });
 
+            pick.Statements.Add(new SetBaseStatement() { Base = new Frame() { Name = "table" }, Position = new Matrix(0, 0, 100, 0, 0, 0), IsRelative = true });
+            pick.Statements.Add(new SetToolStatement() { Tool = new Frame() { Name = "gripper" }, Position = new Matrix(0, 0, 50, 0, 0, 0), IsRelative = true });
             pick.Statements.Add(new LinearMotionStatement() { MaxSpeed = 200 }
                 .AddPosition(new PositionFrame(controller, "P7", new Matrix(500, -200, 300, 180, 0, 0), new double[] { -20, 45, -10, 0, 50, 160 })));
             pick.Statements.Add(new SetDigitalOutputStatement() { OutputPort = 1, OutputValue = false });
