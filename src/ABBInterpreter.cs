@@ -24,6 +24,8 @@ namespace PostProcessorAddon.RobotLanguages
         {
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
             DialogResult res = folderBrowserDialog.ShowDialog();
+            // The dialog's window is released at once; the chosen path stays readable.
+            folderBrowserDialog.Dispose();
             if (res == DialogResult.Cancel)
                 return false;
 

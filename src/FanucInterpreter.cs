@@ -25,6 +25,8 @@ namespace PostProcessorAddon.RobotLanguages
 		{
 			FolderBrowserDialog fbd = new FolderBrowserDialog();
 			DialogResult rFolder = fbd.ShowDialog();
+			// The dialog's window is released at once; the chosen path stays readable.
+			fbd.Dispose();
 
 			//abort action
 			if (rFolder == DialogResult.Cancel)

@@ -29,8 +29,12 @@ namespace PostProcessorAddon.RobotLanguages
         {
             System.Windows.Forms.FolderBrowserDialog saveFileDialog = new System.Windows.Forms.FolderBrowserDialog();
             
-            if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
-                return false;
+            // The dialog's window is released once it has answered; the chosen path stays readable.
+            using (saveFileDialog)
+            {
+                if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
+                    return false;
+            }
 
             string path = saveFileDialog.SelectedPath;
             string str = string.Empty;
