@@ -29,14 +29,14 @@ namespace PostProcessorAddon.RobotLanguages
             IPositionFrame pF = positionStatement.Positions[0];
             System.Collections.ObjectModel.ReadOnlyCollection<double> values = pF.InternalJointValues;
             int iConfig = (int)(pF.Configuration);
-            // Truncation goes toward zero, so negative angles are moved down one. Examples: 135
-            // gives 1, 45 gives 0, -45 gives -1.
+            // Truncation goes toward zero, so negative angles short of a multiple of 90 are moved down
+            // one. Examples: 135 gives 1, 45 gives 0, -45 gives -1, -90 gives -1.
             int cf1 = (int)(values[0] / (90f));
-            if (values[0] < 0) cf1--;
+            if (values[0] % 90 < 0) cf1--;
             int cf4 = (int)(values[3] / (90f));
-            if (values[3] < 0) cf4--;
+            if (values[3] % 90 < 0) cf4--;
             int cf6 = (int)(values[5] / (90f));
-            if (values[5] < 0) cf6--;
+            if (values[5] % 90 < 0) cf6--;
 
             int[] configurations = new int[] { cf1, cf4, cf6, iConfig };
 
@@ -50,11 +50,11 @@ namespace PostProcessorAddon.RobotLanguages
         {
             int iConfig = (int)(positionFrame.Configuration);
             int cf1 = (int)(jointValues[0] / (90f));
-            if (jointValues[0] < 0) cf1--;
+            if (jointValues[0] % 90 < 0) cf1--;
             int cf4 = (int)(jointValues[3] / (90f));
-            if (jointValues[3] < 0) cf4--;
+            if (jointValues[3] % 90 < 0) cf4--;
             int cf6 = (int)(jointValues[5] / (90f));
-            if (jointValues[5] < 0) cf6--;
+            if (jointValues[5] % 90 < 0) cf6--;
 
             int[] configurations = new int[] { cf1, cf4, cf6, iConfig };
 
@@ -516,7 +516,7 @@ namespace PostProcessorAddon.RobotLanguages
         }
         public override string GetRoutineHeader(string routineName)
         {
-            return string.Format("PROC {0}()\n", routineName);
+            return string.Format("PROC {0}()", routineName) + GetNewLineSymbol();
         }
         public override string GetRoutineFooter(string routineName)
         {

@@ -25,7 +25,7 @@ namespace PostProcessorAddon.Tests
                 "\tSetDO do1,1;", "\tWaitDI di2,1;", "\tWaitTime 0.5;",
                 "\tIF part == 1 THEN", "\t\tMoveL P5,v600,z10,tool0\\WObj:=wobj0;", "\tELSE", "\t\tSetDO do3,0;", "\tENDIF",
                 "\tWHILE count < 3 DO", "\t\tMoveJ P6,v1000,fine,tool0\\WObj:=wobj0;", "\t\tWaitTime 1;", "\tENDWHILE",
-                "\tpick_up;", "ENDPROC", "PROC pick_up()\n\ttable.uframe:=PoseMult(table.uframe,[[0,0,100],[1,0,0,0]]);",
+                "\tpick_up;", "ENDPROC", "PROC pick_up()", "\ttable.uframe:=PoseMult(table.uframe,[[0,0,100],[1,0,0,0]]);",
                 "\tgripper.tframe:=PoseMult(gripper.tframe,[[0,0,50],[1,0,0,0]]);", "\tMoveL P7,v200,fine,tool0\\WObj:=wobj0;", "\tSetDO do1,0;", "ENDPROC", "ENDMODULE", "", ""), text);
         }
 
@@ -47,7 +47,7 @@ namespace PostProcessorAddon.Tests
             Assert.StartsWith("MoveL P1,v5,z200,", TranslateAbbLinearMove(9.9, AccuracyMethod.Angle, 200, joints));
             Assert.Contains("PERS robtarget P1:=[[0,0,0],[1,0,0,0],[", TranslateAbbLinearMove(100, AccuracyMethod.Distance, 0, joints));
 
-            Assert.Contains("],[1,-1,-2,0],", TranslateAbbLinearMove(100, AccuracyMethod.Distance, 0, new double[] { 135, 0, 0, -45, 0, -90 }));
+            Assert.Contains("],[1,-1,-1,0],", TranslateAbbLinearMove(100, AccuracyMethod.Distance, 0, new double[] { 135, 0, 0, -45, 0, -90 }));
             Assert.Contains("],[10,20,9E9,9E9,9E9,9E9]];", TranslateAbbLinearMove(100, AccuracyMethod.Distance, 0, joints, 10, 20));
             Assert.Contains("],[1,2,3,4,5,6]];", TranslateAbbLinearMove(100, AccuracyMethod.Distance, 0, joints, 1, 2, 3, 4, 5, 6, 7));
         }
