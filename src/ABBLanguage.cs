@@ -214,19 +214,19 @@ namespace PostProcessorAddon.RobotLanguages
 
         public override StatementTranslationData GetTranslation(ICallStatement statement)
         {
-            string str2 = string.Empty;
+            string str = string.Empty;
             string adds = string.Empty;
             // A call without a routine writes a placeholder line instead of a call.
             if (statement.CallRoutine != null)
             {
-                string str3 = (statement.CallRoutine).ToString().Replace(" ", "_");
-                str2 = string.Format("{0};", str3) + GetNewLineSymbol();
+                string routineName = (statement.CallRoutine).ToString().Replace(" ", "_");
+                str = string.Format("{0};", routineName) + GetNewLineSymbol();
                 adds = string.Empty;
             }
             else
-                str2 = string.Format(";Call of unknown Subroutine{0}", GetNewLineSymbol());
+                str = string.Format(";Call of unknown Subroutine{0}", GetNewLineSymbol());
 
-            return new StatementTranslationData(statement, str2, adds);
+            return new StatementTranslationData(statement, str, adds);
         }
 
         public override StatementTranslationData GetTranslation(ICommentStatement statement)

@@ -27,16 +27,16 @@ namespace PostProcessorAddon.RobotLanguages
         /// </summary>
         public bool Interpret()
         {
-            System.Windows.Forms.FolderBrowserDialog saveFileDialog = new System.Windows.Forms.FolderBrowserDialog();
+            System.Windows.Forms.FolderBrowserDialog folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
             
             // The dialog's window is released once it has answered; the chosen path stays readable.
-            using (saveFileDialog)
+            using (folderBrowserDialog)
             {
-                if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
+                if (folderBrowserDialog.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
                     return false;
             }
 
-            string path = saveFileDialog.SelectedPath;
+            string path = folderBrowserDialog.SelectedPath;
             string str = string.Empty;
             
             
