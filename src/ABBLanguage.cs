@@ -28,7 +28,7 @@ namespace PostProcessorAddon.RobotLanguages
         {
             IPositionFrame pF = positionStatement.Positions[0];
             System.Collections.ObjectModel.ReadOnlyCollection<double> values = pF.InternalJointValues;
-            int iConfig = (int)(pF.Configuration);
+            int iConfig = pF.Configuration;
             // Truncation goes toward zero, so negative angles short of a multiple of 90 are moved down
             // one. Examples: 135 gives 1, 45 gives 0, -45 gives -1, -90 gives -1.
             int cf1 = (int)(values[0] / (90f));
@@ -48,7 +48,7 @@ namespace PostProcessorAddon.RobotLanguages
         /// </summary>
         private int[] GetConfiguration(IPositionFrame positionFrame, double[] jointValues)
         {
-            int iConfig = (int)(positionFrame.Configuration);
+            int iConfig = positionFrame.Configuration;
             int cf1 = (int)(jointValues[0] / (90f));
             if (jointValues[0] % 90 < 0) cf1--;
             int cf4 = (int)(jointValues[3] / (90f));
@@ -277,7 +277,7 @@ namespace PostProcessorAddon.RobotLanguages
         /// </summary>
         public override StatementTranslationData GetTranslation(IJointMotionStatement statement)
         {
-            IPositionFrame positionFrame = (IPositionFrame)statement.Positions[0];
+            IPositionFrame positionFrame = statement.Positions[0];
             string strPositionName = positionFrame.Name;
             string wObject = "wobj0";
             string tool = "tool0";
@@ -306,7 +306,7 @@ namespace PostProcessorAddon.RobotLanguages
         /// </summary>
         public override StatementTranslationData GetTranslation(ILinearMotionStatement statement)
         {
-            IPositionFrame positionFrame = (IPositionFrame)statement.Positions[0];
+            IPositionFrame positionFrame = statement.Positions[0];
             string strPositionName = positionFrame.Name;
             string wObject = "wobj0";
             string tool = "tool0";

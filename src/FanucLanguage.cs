@@ -260,7 +260,7 @@ namespace PostProcessorAddon.RobotLanguages
 				// Schema values are read by the position's index before it is incremented, so they
 				// belong to the current frame.
 				object tPosition = statement.GetSchemaValue(index, "Position");
-				tMotionTarget.TargetMatrix = ((IVisualObject)tFrame).TransformationInReference;
+				tMotionTarget.TargetMatrix = tFrame.TransformationInReference;
 				double[] tTargetPositionDA = tMotionTarget.GetAllJointValues();
 
 				object tObjectMaxSpeed = statement.GetSchemaValue(index, "MaxSpeed");

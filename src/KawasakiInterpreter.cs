@@ -59,7 +59,7 @@ namespace PostProcessorAddon.RobotLanguages
 			{
 				if (pStatement.IsMotionStatement)
 				{
-					listofMotionStatements.Add(((INamed)pStatement.OriginalStatement).Name);
+					listofMotionStatements.Add(pStatement.OriginalStatement.Name);
 					IBase tBase = (pStatement.OriginalStatement as IPositionStatement).Base;
 				}
 			}
