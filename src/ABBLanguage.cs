@@ -401,11 +401,10 @@ namespace PostProcessorAddon.RobotLanguages
             if (statement.Base != null)
                 wobj = statement.Base.Name;
             Matrix pos = statement.Position;
-            bool _isRelative = statement.IsRelative;
             Vector3 quat = pos.GetQuaternion();
             string str = string.Format(CultureInfo.InvariantCulture, "{0}:=[FALSE,TRUE,\"\",[[{1},{2},{3}],[{4},{5},{6},{7}]],[[0,0,0],[1,0,0,0]]];", wobj, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
             string adds = string.Format(CultureInfo.InvariantCulture, "PERS wobjdata {0}:=[FALSE,TRUE,\"\",[[{1},{2},{3}],[{4},{5},{6},{7}]],[[0,0,0],[1,0,0,0]]];", wobj, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
-            if (_isRelative)
+            if (statement.IsRelative)
             {
                 str = string.Format(CultureInfo.InvariantCulture, "{0}.uframe:=PoseMult({0}.uframe,[[{1},{2},{3}],[{4},{5},{6},{7}]]);", wobj, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
                 adds = string.Empty;
@@ -427,11 +426,10 @@ namespace PostProcessorAddon.RobotLanguages
             if (statement.Tool != null)
                 tool = statement.Tool.Name;
             Matrix pos = statement.Position;
-            bool _isRelative = statement.IsRelative;
             Vector3 quat = pos.GetQuaternion();
             string str = string.Format(CultureInfo.InvariantCulture, "{0}:=[TRUE,[[{1},{2},{3}],[{4},{5},{6},{7}]],[5,[0,0,0.001],[1,0,0,0],0,0,0]];", tool, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
             string adds = string.Format(CultureInfo.InvariantCulture, "PERS tooldata {0}:=[TRUE,[[{1},{2},{3}],[{4},{5},{6},{7}]],[5,[0,0,0.001],[1,0,0,0],0,0,0]];", tool, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
-            if (_isRelative)
+            if (statement.IsRelative)
             {
                 str = string.Format(CultureInfo.InvariantCulture, "{0}.tframe:=PoseMult({0}.tframe,[[{1},{2},{3}],[{4},{5},{6},{7}]]);", tool, pos.Px, pos.Py, pos.Pz, quat.X, quat.Y, quat.Z, quat.W) + GetNewLineSymbol();
                 adds = string.Empty;

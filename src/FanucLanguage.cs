@@ -259,9 +259,9 @@ namespace PostProcessorAddon.RobotLanguages
 
 				// Schema values are read by the position's index before it is incremented, so they
 				// belong to the current frame.
-				object tPosition = statement.GetSchemaValue(index, "Position");
+				statement.GetSchemaValue(index, "Position");
 				tMotionTarget.TargetMatrix = tFrame.TransformationInReference;
-				double[] tTargetPositionDA = tMotionTarget.GetAllJointValues();
+				tMotionTarget.GetAllJointValues();
 
 				object tObjectMaxSpeed = statement.GetSchemaValue(index, "MaxSpeed");
 				index++;
@@ -459,7 +459,6 @@ namespace PostProcessorAddon.RobotLanguages
 		/// <returns>a string containing the ending of the routine</returns>
 		public override string GetRoutineFooter(string routineName)
 		{
-			string text = string.Empty;
 			return "/END" + GetNewLineSymbol();
 		}
 

@@ -51,7 +51,6 @@ namespace PostProcessorAddon.RobotLanguages
 		{
 			int tLevel = 1;
 
-			int tRoutineCount = 0;
 			string tText = string.Empty;
 
 			RoutineData tMainRoutine = RobotProgramData.MainRoutine;
@@ -60,7 +59,6 @@ namespace PostProcessorAddon.RobotLanguages
 				if (pStatement.IsMotionStatement)
 				{
 					listofMotionStatements.Add(pStatement.OriginalStatement.Name);
-					IBase tBase = (pStatement.OriginalStatement as IPositionStatement).Base;
 				}
 			}
 
@@ -79,8 +77,6 @@ namespace PostProcessorAddon.RobotLanguages
 
 				foreach (RoutineData pRoutine in RobotProgramData.Routines)
 				{
-					tRoutineCount++;
-					
 					tText += ".PROGRAM " + pRoutine.Name + "()" + RobotLanguage.GetNewLineSymbol();
 
 					tText = RobotProgrammDataHelpers.AddToText(tText, pRoutine.Statements, pRoutine.Statements, tLevel, RobotLanguage);

@@ -460,11 +460,10 @@ namespace PostProcessorAddon.RobotLanguages
                 baseName = statement.Base.Name;
 
             Matrix m = statement.Position;
-            bool rel = statement.IsRelative;
             Vector3 quaternion = m.GetQuaternion();
             string translatedProgramText = FormattableString.Invariant($"{baseName}:=[FALSE,TRUE,\"\",[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]],[[0,0,0],[1,0,0,0]]];") + GetNewLineSymbol();
             string translatedDeclarationText = FormattableString.Invariant($"PERS wobjdata {baseName}:=[FALSE,TRUE,\"\",[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]],[[0,0,0],[1,0,0,0]]];") + GetNewLineSymbol();
-            if (rel)
+            if (statement.IsRelative)
             {
                 translatedProgramText = FormattableString.Invariant($"{baseName}.uframe:=PoseMult({baseName}.uframe,[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]]);") + GetNewLineSymbol();
                 translatedDeclarationText = string.Empty;
@@ -483,11 +482,10 @@ namespace PostProcessorAddon.RobotLanguages
                 toolName = statement.Tool.Name;
 
             Matrix m = statement.Position;
-            bool rel = statement.IsRelative;
             Vector3 quaternion = m.GetQuaternion();
             string translatedProgramText = FormattableString.Invariant($"{toolName}:=[TRUE,[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]],[5,[0,0,0.001],[1,0,0,0],0,0,0]];") + GetNewLineSymbol();
             string translatedDeclarationText = FormattableString.Invariant($"PERS tooldata {toolName}:=[TRUE,[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]],[5,[0,0,0.001],[1,0,0,0],0,0,0]];") + GetNewLineSymbol();
-            if (rel)
+            if (statement.IsRelative)
             {
                 translatedProgramText = FormattableString.Invariant($"{toolName}.tframe:=PoseMult({toolName}.tframe,[[{m.Px},{m.Py},{m.Pz}],[{quaternion.X},{quaternion.Y},{quaternion.Z},{quaternion.W}]]);") + GetNewLineSymbol();
                 translatedDeclarationText = string.Empty;

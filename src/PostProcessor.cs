@@ -48,8 +48,7 @@ namespace PostProcessorAddon.RobotLanguages
             robotLanguageInterpreter.RobotProgramData = robotProgramData;
             robotLanguageInterpreter.RobotLanguage = robotLanguage;
             robotLanguageInterpreter.Settings = this.Settings;
-            bool bret = robotLanguageInterpreter.Interpret();
-            return (bret);
+            return robotLanguageInterpreter.Interpret();
         }
     }
 }
