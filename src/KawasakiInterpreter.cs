@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using VisualComponents.Create3D;
 using PostProcessorAddon.Model;
 using System.IO;
 using System.Collections.Generic;
